@@ -104,6 +104,27 @@ public partial class PR_PatientRecord : System.Web.UI.Page
         return true;
     }
 
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!IsPostBack)
+        {
+            LoadPRMenu();
+        }
+    }
+
+    private void LoadPRMenu()
+    {
+        DataView dvMenu = new OpConsultBLL().GetConsults(Request.QueryString["RegNo"]);
+        dvMenu.Sort = drpMenuOrder.SelectedValue == "O" ? "ConsultDate" : "ConsultType, ConsultDate";
+        rptMenu.DataSource = dvMenu;
+        rptMenu.DataBind();
+    }
+
+    private void RunScript(string script, bool addScriptTags)
+    {
+        ClientScript.RegisterStartupScript(GetType(), "RunScript", script, addScriptTags);
+    }
+
     protected void drpMenuOrder_OnSelectedIndexChanged(object sender, EventArgs e)
     {
         LoadPRMenu();
