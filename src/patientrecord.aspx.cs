@@ -175,7 +175,7 @@ public partial class PR_PatientRecord : System.Web.UI.Page
         {
             using (MemoryStream stream = new MemoryStream(bytes))
             {
-                System.Drawing.Image.FromStream(stream);
+                System.Drawing.Image.FromStream(stream).Dispose();
             }
         }
         catch (ArgumentException argumentException)
